@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Sokoban7.Views
+{
+    public partial class FieldView : UserControl
+    {
+        public FieldView()
+        {
+            InitializeComponent();
+        }
+    }
+}
