@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight.Threading;
 using Microsoft.Phone.Controls;
 using Sokoban7.Models;
 using Sokoban7.ViewModels;
-using Coding4Fun.Phone.Controls;
 using MarcoFranssen.Phone.Helpers;
 using SlickThought.Phone;
 

@@ -1,0 +1,20 @@
+using System.Windows;
+using Microsoft.Advertising.Mobile.UI;
+using Sokoban7.ViewModels;
+
+namespace Sokoban7.Views
+{
+    /// <summary>
+    /// What MainPage.xaml gives: the view model and the named elements.
+    /// </summary>
+    public partial class MainPage
+    {
+        internal AdControl BottomAdControl;
+
+        private void InitializeComponent()
+        {
+            DataContext = ((ViewModelLocator)Application.Current.Resources["Locator"]).Main;
+            BottomAdControl = new AdControl();
+        }
+    }
+}
