@@ -30,6 +30,7 @@ namespace Sokoban7
         private static SterlingEngine _engine;
         private static SterlingDefaultLogger _logger;
         private static GeoCoordinate _location;
+        private static GeoCoordinateWatcher _watcher;
 
         /// <summary>
         /// Constructor for the Application object.
@@ -78,20 +79,23 @@ namespace Sokoban7
         private void StartAnalyticsTracking()
         {
           Api.StartSession(FlurryApiKey);
-          // _location is static, so once a fix arrives no further watcher is started while the
-          // process lives.
+          // _location is static, so once a fix arrives the watcher is not started again while the
+          // process lives; until then every session starts the same watcher.
           if (_location == null)
           {
-            var gcw = new GeoCoordinateWatcher();
-            gcw.PositionChanged += (s, args) =>
+            if (_watcher == null)
             {
-              // Stopped on the first fix so the location hardware does not keep running.
-              gcw.Stop();
-              _location = args.Position.Location;
-              Api.SetLocation(_location.Latitude,
-                              _location.Longitude, (float)(_location.HorizontalAccuracy + _location.VerticalAccuracy) / 2);
-            };
-            gcw.Start();
+              _watcher = new GeoCoordinateWatcher();
+              _watcher.PositionChanged += (s, args) =>
+              {
+                // Stopped on the first fix so the location hardware does not keep running.
+                _watcher.Stop();
+                _location = args.Position.Location;
+                Api.SetLocation(_location.Latitude,
+                                _location.Longitude, (float)(_location.HorizontalAccuracy + _location.VerticalAccuracy) / 2);
+              };
+            }
+            _watcher.Start();
           }
           else
           {
