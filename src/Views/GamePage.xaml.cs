@@ -38,8 +38,8 @@ namespace Sokoban7.Views
 
             // The page expects a Level query value that parses as an integer; a missing or
             // non-numeric value throws here.
-            string mode = NavigationContext.QueryString["Level"];
-            _viewmodel.LoadState(int.Parse(mode));
+            string level = NavigationContext.QueryString["Level"];
+            _viewmodel.LoadState(int.Parse(level));
 
         }
 
