@@ -126,12 +126,9 @@ namespace Sokoban7.Models.Game
             for (int y = 0; y < board.Height; y++)
             {
                 string row = rowSelectionHandler.Invoke(labyrint, y);
-                char[] line = row.ToCharArray();
                 for (int x = 0; x < board.Width; x++)
                 {
-                    char ch = line[x];
-                    Field field = fieldCreationHandler.Invoke(ch, x, y);
-                    board.Add(field);
+                    board.Add(fieldCreationHandler.Invoke(row[x], x, y));
                 }
             }
         }
