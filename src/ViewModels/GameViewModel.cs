@@ -242,11 +242,11 @@ namespace Sokoban7.ViewModels
         private static void ExecuteDelayed(Action handler, int delay=10)
         {
             Timer timer = null;
-            timer = new Timer(new TimerCallback(arg =>
-                                                        {
-                                                            handler();
-                                                            timer.Dispose();
-                                                        }), null, delay, 0);
+            timer = new Timer(arg =>
+                                  {
+                                      handler();
+                                      timer.Dispose();
+                                  }, null, delay, 0);
 
         }
 
